@@ -4,7 +4,7 @@ using System.Drawing;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using Microsoft.DirectX.AudioVideoPlayback;
-using Vertices;
+using static Demo.Vertices;
 
 namespace Demo
 {

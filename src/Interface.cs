@@ -310,6 +310,8 @@ sealed class Interface : Include
 		// The code relies on the Demo constructor running the whole demo before it returns,
 		// because the window is shown again right after.
 		new Demo();
+		// At the end of the script Application.Exit has closed this window already.
+		if (IsDisposed) return;
 		Visible = true;
 		Activate();
 	}
