@@ -110,7 +110,10 @@ namespace Demo
 				// still pumped.
 				if (!PAUSED)
 					Render();
-				Application.DoEvents();
+				// Once the script has called Application.Exit, pumping again would take its quit
+				// message away from Application.Run.
+				if (RENDER)
+					Application.DoEvents();
 			}
 			if (!Interface.WINDOWED)
 				Cursor.Show();

@@ -122,6 +122,7 @@ public class Device
 	public void Present ()
 	{
 		RenderWindow.Invalidate();
+		RenderWindow.Update();
 	}
 
 	public void BeginScene ()

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.DirectX.AudioVideoPlayback;
 using Microsoft.DirectX.Direct3D;
@@ -14,14 +15,15 @@ public class DemoTests
 {
 	/// <summary>
 	/// Chooses in a new settings window, presses Start, and calls Look on the running demo every
-	/// 50 ms until it has pressed Escape or the demo has ended.
+	/// 50 ms until it has pressed Escape or the demo has ended. Run starts the window as Main does.
 	/// </summary>
-	static Interface Start (Action Choose, Func<Demo, bool> Look)
+	static Interface Start (Action Choose, Func<Demo, bool> Look, bool Run = false)
 	{
 		Interface Settings = new Interface();
 		Choose();
-		Settings.Show();
-		using (Timer Timer = new Timer())
+		if (Run) Settings.Shown += delegate {Reach.Call(Settings, "StartButton_Click", Settings, EventArgs.Empty);};
+		else Settings.Show();
+		using (System.Windows.Forms.Timer Timer = new System.Windows.Forms.Timer())
 		{
 			int Ticks = 0;
 			Timer.Interval = 50;
@@ -31,7 +33,8 @@ public class DemoTests
 				if (demo != null && (!Look(demo) || ++Ticks == 100)) Escape(demo);
 			};
 			Timer.Start();
-			Reach.Call(Settings, "StartButton_Click", Settings, EventArgs.Empty);
+			if (Run) Application.Run(Settings);
+			else Reach.Call(Settings, "StartButton_Click", Settings, EventArgs.Empty);
 		}
 		return Settings;
 	}
@@ -150,6 +153,8 @@ public class DemoTests
 	{
 		Audio Music = null;
 		int Volume = 0;
+		// A program that does not end takes the test run down with it after 30 s.
+		using (new System.Threading.Timer(delegate {Environment.Exit(1);}, null, 30000, Timeout.Infinite))
 		Start(() => Reach.Check[0].Checked = true, demo =>
 		{
 			Music = Reach.Get<Audio>(demo, "DemoMusic");
@@ -165,7 +170,7 @@ public class DemoTests
 				Reach.Set(demo, "StartTime", Environment.TickCount - 290000.0);
 			}
 			return true;
-		}).Dispose();
+		}, true).Dispose();
 		Assert.True(Volume < 0);
 		Assert.False(Music.Playing);
 		Assert.Empty(Application.OpenForms.OfType<Demo>());
@@ -175,7 +180,7 @@ public class DemoTests
 	public void DeviceFailureShowsTheDirectXMessage ()
 	{
 		string Message = null;
-		using (Timer Timer = new Timer())
+		using (System.Windows.Forms.Timer Timer = new System.Windows.Forms.Timer())
 		{
 			// The message box is the one open form that is neither the settings nor a demo; Mono's
 			// keeps its text in msgbox_text.
