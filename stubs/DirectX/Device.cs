@@ -74,7 +74,7 @@ public class Device
 	public Material Material;
 	public VertexBuffer StreamSource;
 	public VertexFormats VertexFormat;
-	public Bitmap BackBuffer;
+	public Bitmap BackBuffer {get; private set;}
 
 	/// <summary>
 	/// Raised when the device's window closes, since the device is lost with it.
@@ -119,6 +119,9 @@ public class Device
 			graphics.Clear(color);
 	}
 
+	/// <summary>
+	/// Copies the back buffer onto the window at once, through the window's Paint.
+	/// </summary>
 	public void Present ()
 	{
 		RenderWindow.Invalidate();
