@@ -103,7 +103,7 @@ namespace Demo
 
 			// Blocking render loop. Application.DoEvents pumps window messages so key presses and
 			// closing still reach the form. The loop ends only when RENDER becomes false, which
-			// happens on device loss or when the script reaches its end time.
+			// happens on Escape, a missing mesh, device loss or at the script's end time.
 			while (RENDER)
 			{
 				// While PAUSED is set, frames are neither advanced nor drawn, but messages are
@@ -191,6 +191,7 @@ namespace Demo
 			{
 				if( DemoMusic != null )
 					DemoMusic.Stop();
+				RENDER = false;
 				this.Close();
 			}
 		} // OnKeyPress()
@@ -207,6 +208,7 @@ namespace Demo
 			LoadingFont.DrawText(null, "Loading...", Widht, Height, Color.Silver);
 			device.EndScene();
 			device.Present();
+			LoadingFont.Dispose();
 		
 			float D3DFOV = (float)(Math.PI / 4);
 			float fAspect = (float)Widht / (float)Height;
@@ -238,7 +240,6 @@ namespace Demo
 			// At 60 Hz this starts the alpha cube's texture scale at about 0.00017 per second. The
 			// first bounce sets it to ±0.5.
 			AlphaCube_TextureScale_Dir = (float)(0.01f * ElapsedTime);
-			RENDER = true;
 		} // Init()
 
 		private void RenderStates()
@@ -304,6 +305,7 @@ namespace Demo
 			catch
 			{
 				// Application.Exit does not stop the constructor's loop by itself.
+				RENDER = false;
 				Application.Exit();
 			}
 		} // LoadMeshes()
@@ -1071,10 +1073,10 @@ namespace Demo
 				if (color < 0) color = 0;
 				device.RenderState.Ambient = Color.FromArgb((int)color, (int)color, (int)color);
 
-				// Volume is in hundredths of a decibel. It drops 200 per second until it passes
-				// -8000.
+				// Volume is in hundredths of a decibel. It drops 200 per second from 280 s until it
+				// passes -8000.
 				if( DemoMusic != null && DemoMusic.Volume >= -8000)
-					DemoMusic.Volume -= (int)(200 * ElapsedTime);
+					DemoMusic.Volume = (int)(-200 * (Time - 280));
 			}
 			// The end of the script ends both the loop and the application.
 			if( Time >= 290.0d )

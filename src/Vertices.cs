@@ -153,6 +153,7 @@ namespace Demo
 
                 Stream = vertexbuffer.Lock(0, 0, LockFlags.None);
                 Stream.Write(vertex);
+                vertexbuffer.Unlock();
             }
 
             /// <summary>
@@ -758,6 +759,7 @@ namespace Demo
                 // call. The write must match the Vertex layout exactly.
                 Stream = vertexbuffer.Lock(0, 0, LockFlags.None);
                 Stream.Write(vertex);
+                vertexbuffer.Unlock();
             }
 
             // MorphCenters *****************************************************

@@ -77,7 +77,7 @@ public class Device
 	public Bitmap BackBuffer {get; private set;}
 
 	/// <summary>
-	/// Raised when the device's window closes, since the device is lost with it.
+	/// Raised when a full-screen device's window loses the focus, since the device is lost then.
 	/// </summary>
 	public event EventHandler DeviceLost;
 
@@ -105,8 +105,8 @@ public class Device
 			Window.ClientSize = new Size(presentationParameters.BackBufferWidth, presentationParameters.BackBufferHeight);
 			Window.TopMost = true;
 			Window.Show();
+			Window.Deactivate += delegate {if (DeviceLost != null) DeviceLost(this, EventArgs.Empty);};
 		}
-		Window.FormClosed += delegate {if (DeviceLost != null) DeviceLost(this, EventArgs.Empty);};
 		renderWindow.Paint += delegate (object sender, PaintEventArgs e) {e.Graphics.DrawImageUnscaled(BackBuffer, 0, 0);};
 		BackBuffer = new Bitmap(renderWindow.ClientSize.Width, renderWindow.ClientSize.Height);
 	}
@@ -151,8 +151,13 @@ public class Device
 		StreamSource = streamData;
 	}
 
+	/// <summary>
+	/// Fails while the stream's buffer is locked.
+	/// </summary>
 	public void DrawPrimitives (PrimitiveType primitiveType, int startVertex, int primitiveCount)
 	{
+		if (StreamSource.Locks > 0)
+			throw new DirectXException("The vertex buffer is locked.", "D3DERR_INVALIDCALL");
 	}
 }
 

@@ -172,6 +172,7 @@ public class Mesh
 public class VertexBuffer
 {
 	readonly byte[] Memory;
+	internal int Locks;
 
 	public VertexBuffer (Type typeVertexType, int numVerts, Device device, Usage usage, VertexFormats vertexFormat, Pool pool)
 	{
@@ -179,18 +180,24 @@ public class VertexBuffer
 	}
 
 	/// <summary>
-	/// The whole buffer is locked whatever the offset and size.
+	/// The whole buffer is locked whatever the offset and size, until as many Unlocks.
 	/// </summary>
 	public GraphicsStream Lock (int offsetToLock, int sizeToLock, LockFlags flags)
 	{
+		Locks++;
 		return new GraphicsStream(Memory);
+	}
+
+	public void Unlock ()
+	{
+		Locks--;
 	}
 }
 
 /// <summary>
 /// Writes text into the device's back buffer with the System.Drawing font of that height and face.
 /// </summary>
-public class Font
+public class Font : IDisposable
 {
 	readonly Device device;
 	readonly System.Drawing.Font font;
@@ -206,6 +213,11 @@ public class Font
 		using (Graphics graphics = Graphics.FromImage(device.BackBuffer))
 		using (SolidBrush brush = new SolidBrush(color))
 			graphics.DrawString(text, font, brush, x, y);
+	}
+
+	public void Dispose ()
+	{
+		font.Dispose();
 	}
 }
 

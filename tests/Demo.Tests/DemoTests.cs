@@ -16,6 +16,7 @@ public class DemoTests
 	/// <summary>
 	/// Chooses in a new settings window, presses Start, and calls Look on the running demo every
 	/// 50 ms until it has pressed Escape or the demo has ended. Run starts the window as Main does.
+	/// A demo that does not end takes the test run down with it after 30 s.
 	/// </summary>
 	static Interface Start (Action Choose, Func<Demo, bool> Look, bool Run = false)
 	{
@@ -23,6 +24,7 @@ public class DemoTests
 		Choose();
 		if (Run) Settings.Shown += delegate {Reach.Call(Settings, "StartButton_Click", Settings, EventArgs.Empty);};
 		else Settings.Show();
+		using (new System.Threading.Timer(delegate {Environment.Exit(1);}, null, 30000, Timeout.Infinite))
 		using (System.Windows.Forms.Timer Timer = new System.Windows.Forms.Timer())
 		{
 			int Ticks = 0;
@@ -153,8 +155,6 @@ public class DemoTests
 	{
 		Audio Music = null;
 		int Volume = 0;
-		// A program that does not end takes the test run down with it after 30 s.
-		using (new System.Threading.Timer(delegate {Environment.Exit(1);}, null, 30000, Timeout.Infinite))
 		Start(() => Reach.Check[0].Checked = true, demo =>
 		{
 			Music = Reach.Get<Audio>(demo, "DemoMusic");
@@ -174,6 +174,19 @@ public class DemoTests
 		Assert.True(Volume < 0);
 		Assert.False(Music.Playing);
 		Assert.Empty(Application.OpenForms.OfType<Demo>());
+	}
+
+	[Fact]
+	public void AMissingMeshEndsTheProgram ()
+	{
+		File.Move("Meshes/Sphere.x", "Meshes/Sphere.moved");
+		try
+		{
+			using (Interface Settings = Start(() => Reach.Check[0].Checked = true, demo => false, true))
+				Assert.True(Settings.IsDisposed);
+			Assert.Empty(Application.OpenForms.OfType<Demo>());
+		}
+		finally {File.Move("Meshes/Sphere.moved", "Meshes/Sphere.x");}
 	}
 
 	[Fact]

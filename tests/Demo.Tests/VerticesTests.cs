@@ -14,7 +14,8 @@ public class VerticesTests
 	/// </summary>
 	static float[][] Written (object Shape)
 	{
-		Stream Buffer = Reach.Get<VertexBuffer>(Shape, "vertexbuffer").Lock(0, 0, LockFlags.None);
+		VertexBuffer Locked = Reach.Get<VertexBuffer>(Shape, "vertexbuffer");
+		Stream Buffer = Locked.Lock(0, 0, LockFlags.None);
 		BinaryReader Reader = new BinaryReader(Buffer);
 		float[][] Vertex = new float[Buffer.Length / 40][];
 		for (int i=0; i<Vertex.Length; i++)
@@ -22,6 +23,7 @@ public class VerticesTests
 			Vertex[i] = new float[10];
 			for (int j=0; j<10; j++) Vertex[i][j] = Reader.ReadSingle();
 		}
+		Locked.Unlock();
 		return Vertex;
 	}
 
