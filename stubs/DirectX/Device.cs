@@ -1,8 +1,7 @@
-/// Stand-in for Managed DirectX 9 (Microsoft.DirectX.Direct3D.Device): keeps every state it is
-/// given so that it can be read back, clears and writes text into a back buffer and presents it
-/// on its window. Triangles and meshes are not drawn: it is not a renderer.
+/// Stand-in for Managed DirectX 9 (Microsoft.DirectX.Direct3D.Device): keeps the states set on
+/// its members so that they can be read back, clears and writes text into a back buffer and
+/// presents it on its window. Triangles and meshes are not drawn: it is not a renderer.
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -69,8 +68,6 @@ public class Device
 	public readonly Sampler[] SamplerState = new Sampler[8];
 	public readonly Light[] Lights = new Light[8];
 	public readonly Transforms Transform = new Transforms();
-	public readonly Dictionary<KeyValuePair<int, TextureStageStates>, int> TextureStageState = new Dictionary<KeyValuePair<int, TextureStageStates>, int>();
-	public readonly Texture[] Textures = new Texture[8];
 	public Material Material;
 	public VertexBuffer StreamSource;
 	public VertexFormats VertexFormat;
@@ -138,12 +135,10 @@ public class Device
 
 	public void SetTextureStageState (int stage, TextureStageStates state, int value)
 	{
-		TextureStageState[new KeyValuePair<int, TextureStageStates>(stage, state)] = value;
 	}
 
 	public void SetTexture (int stage, Texture texture)
 	{
-		Textures[stage] = texture;
 	}
 
 	public void SetStreamSource (int streamNumber, VertexBuffer streamData, int offsetInBytes)

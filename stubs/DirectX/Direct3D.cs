@@ -121,12 +121,6 @@ public struct Material
 
 public class Texture
 {
-	public readonly Bitmap Image;
-
-	public Texture (Bitmap image)
-	{
-		Image = image;
-	}
 }
 
 public static class TextureLoader
@@ -136,32 +130,28 @@ public static class TextureLoader
 	/// </summary>
 	public static Texture FromFile (Device device, string srcFile)
 	{
-		return new Texture(new Bitmap(srcFile));
+		new Bitmap(srcFile).Dispose();
+		return new Texture();
 	}
 }
 
 /// <summary>
-/// Holds the file or the text it was made from; drawing it draws nothing.
+/// Drawing a mesh draws nothing.
 /// </summary>
 public class Mesh
 {
-	public readonly byte[] Data;
-	public readonly string Text;
-
-	Mesh (byte[] data, string text)
-	{
-		Data = data;
-		Text = text;
-	}
-
+	/// <summary>
+	/// Throws when the file is missing.
+	/// </summary>
 	public static Mesh FromFile (string filename, MeshFlags options, Device device)
 	{
-		return new Mesh(File.ReadAllBytes(filename), null);
+		File.ReadAllBytes(filename);
+		return new Mesh();
 	}
 
 	public static Mesh TextFromFont (Device device, System.Drawing.Font font, string text, float deviation, float extrusion)
 	{
-		return new Mesh(null, text);
+		return new Mesh();
 	}
 
 	public void DrawSubset (int attributeID)
