@@ -186,8 +186,7 @@ namespace Demo
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
-			// Character code 27 is Escape.
-			if (e.KeyChar == 27) // Escape Key
+			if (e.KeyChar == (char)Keys.Escape)
 			{
 				if( DemoMusic != null )
 					DemoMusic.Stop();
