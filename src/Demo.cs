@@ -199,18 +199,18 @@ namespace Demo
 		{
 			// Half the configured size is used both as the text position and for the aspect ratio.
 			// The ratio equals the full-size ratio, e.g. 640/480 = 320/240 = 1.333.
-			int Widht = Interface.WIDTH / 2, Height = Interface.HEIGHT / 2;
+			int Width = Interface.WIDTH / 2, Height = Interface.HEIGHT / 2;
 			Microsoft.DirectX.Direct3D.Font LoadingFont = new Microsoft.DirectX.Direct3D.Font(device, 40, 0, FontWeight.Regular, 1, false, CharacterSet.Default, Precision.Default, FontQuality.Default, PitchAndFamily.DefaultPitch, "Arial");
 			// Draws one "Loading..." frame before the slow resource loads below, so the screen is
 			// not blank meanwhile.
 			device.BeginScene();
-			LoadingFont.DrawText(null, "Loading...", Widht, Height, Color.Silver);
+			LoadingFont.DrawText(null, "Loading...", Width, Height, Color.Silver);
 			device.EndScene();
 			device.Present();
 			LoadingFont.Dispose();
 		
 			float D3DFOV = (float)(Math.PI / 4);
-			float fAspect = (float)Widht / (float)Height;
+			float fAspect = (float)Width / Height;
 			device.Transform.Projection = Matrix.PerspectiveFovLH(D3DFOV, fAspect, 1.0f, 1000.0f);
 
 			RenderStates();
@@ -232,7 +232,7 @@ namespace Demo
 			// Initial step is one display refresh period, e.g. 60 Hz gives 0.01667 s. It stays
 			// fixed when DISCREET_TIME is set and is replaced by the measured frame time
 			// otherwise.
-			ElapsedTime =  1.0d / (double)Manager.Adapters.Default.CurrentDisplayMode.RefreshRate;
+			ElapsedTime =  1.0d / Manager.Adapters.Default.CurrentDisplayMode.RefreshRate;
 			// The starting twist speed is scaled by the step. At 60 Hz this is -0.00167. After the
 			// first bounce TimeStep-independent values of ±0.001 take over.
 			TwistDir = -0.1 * ElapsedTime;
