@@ -278,18 +278,18 @@ namespace Demo
 
 		private void LoadVertices()
 		{
-			// The background plane is 200 by 300 units so it still fills the view at z = 20 under
-			// the 45° field of view.
-			BackGround = new Vertices.Rectangle(device, 200 * 1.0f, 2 * 150 * 1.0f);
-			BackScroll_1 = new Vertices.Rectangle(device, 200 * 1.0f, 2 * 1 * 1.0f);
-			BackScroll_2 = new Vertices.Rectangle(device, 200 * 1.0f, 2 * 1 * 1.0f);
+			// The background plane has a half-width of 200 units, so it still fills the view at
+			// z = 20 under the 45° field of view; its texture repeats 300 times across it.
+			BackGround = new Vertices.Rectangle(device, 200, 300);
+			BackScroll_1 = new Vertices.Rectangle(device, 200, 2);
+			BackScroll_2 = new Vertices.Rectangle(device, 200, 2);
 			Box = new Vertices.Rectangle(device, 1, 1);
 			Cube_Center = new Cube(device, 1, 1);
 			Cube_Twist1 = new Cube(device, 2, 1);
 			Cube_Twist2 = new Cube(device, 2, 1);
 			Cube_Twist3 = new Cube(device, 2, 1);
-			Cube_Small = new Cube(device, 1, 1 * 0.45f);
-			Cube_Alpha = new Cube(device, 1, 1 * 0.5f);
+			Cube_Small = new Cube(device, 1, 0.45f);
+			Cube_Alpha = new Cube(device, 1, 0.5f);
 		} // LoadVertices()
 
 		private void LoadMeshes()
