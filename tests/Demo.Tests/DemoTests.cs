@@ -43,7 +43,7 @@ public class DemoTests
 
 	static void Escape (Demo demo)
 	{
-		Reach.Call(demo, "OnKeyPress", new KeyPressEventArgs((char)27));
+		Reach.Call(demo, "OnKeyPress", new KeyPressEventArgs((char)Keys.Escape));
 	}
 
 	static Device DeviceOf (Demo demo)

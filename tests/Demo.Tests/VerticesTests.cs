@@ -102,9 +102,10 @@ public class VerticesTests
 
 		Vertices.Cube Cube = new Vertices.Cube(null, 1, 1);
 		Cube.TextureScale(3);
-		foreach (float[] Vertex in Written(Cube))
+		float[][] Scaled = Written(Cube);
+		foreach (float[] Vertex in Scaled)
 			Assert.True(Vertex[6] >= 0 && Vertex[6] <= 3 && Vertex[7] >= 0 && Vertex[7] <= 3 && Vertex[6] == Vertex[8] && Vertex[7] == Vertex[9]);
-		Assert.Equal(new float[] {1.5f, 1.5f}, new[] {Written(Cube)[0][6], Written(Cube)[0][7]});
+		Assert.Equal(new float[] {1.5f, 1.5f}, new[] {Scaled[0][6], Scaled[0][7]});
 	}
 }
 
